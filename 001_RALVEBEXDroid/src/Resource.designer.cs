@@ -9,6 +9,19 @@ namespace RALVEBEX.Droid
         {
             global::Android.Runtime.ResourceIdManager.UpdateIdValues();
         }
+        
+        public partial class Style
+        {
+            
+            static Style()
+            {
+                global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+            }
+            
+            private Style()
+            {
+            }
+        }
     }
 }
 #pragma warning restore 1591

@@ -1,6 +1,8 @@
 /*
- * Exposes a login command that navigates to the home page without checking any credentials.
+ * Exposes a login command that stores and saves the typed user ID and access token, then navigates
+ * to the home page without checking them.
  */
+using RALVEBEX.Common;
 using Xamarin.Forms;
 
 namespace RALVEBEX.ViewModels
@@ -8,6 +10,8 @@ namespace RALVEBEX.ViewModels
     public class LoginViewModel : BaseViewModel
     {
         public Command LoginCommand { get;}
+        public string UserID { get; set; }
+        public string AccessToken { get; set; }
         public LoginViewModel()
         {
             LoginCommand = new Command(OnLoginClicked);
@@ -15,6 +19,9 @@ namespace RALVEBEX.ViewModels
 
         private async void OnLoginClicked(object obj)
         {
+            StaticConfigs.UserID = UserID;
+            StaticConfigs.AccessToken = AccessToken;
+            StaticConfigs.SaveConfigs();
             // The leading double slash makes this an absolute Shell route.
             await Shell.Current.GoToAsync($"//{nameof(RALVEBEX.Views.HomePage)}");
         }
