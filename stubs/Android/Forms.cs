@@ -7,8 +7,6 @@
 using System;
 using System.IO;
 using System.Reflection;
-using System.Security.Cryptography;
-using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using Xamarin.Forms.Internals;
@@ -51,18 +49,13 @@ namespace Xamarin.Forms
                 this.mainThread = mainThread;
             }
 
-            public bool IsInvokeRequired => SynchronizationContext.Current != mainThread;
-
             public OSAppTheme RequestedTheme => OSAppTheme.Unspecified;
 
             public string RuntimePlatform => Device.Android;
 
             public void BeginInvokeOnMainThread(Action action)
             {
-                if (mainThread == null)
-                    action();
-                else
-                    mainThread.Post(_ => action(), null);
+                mainThread.Post(_ => action(), null);
             }
 
             public Assembly[] GetAssemblies()
@@ -70,57 +63,33 @@ namespace Xamarin.Forms
                 return AppDomain.CurrentDomain.GetAssemblies();
             }
 
-            public string GetHash(string input)
-            {
-                return GetMD5Hash(input);
-            }
-
-            public string GetMD5Hash(string input)
-            {
-                using (MD5 md5 = MD5.Create())
-                {
-                    return BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(input))).Replace("-", "");
-                }
-            }
-
-            public Color GetNamedColor(string name)
-            {
-                return Color.Default;
-            }
-
             public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes)
             {
                 return 14;
             }
 
-            public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint)
-            {
-                return new SizeRequest();
-            }
+            // What the app never asks of the platform.
+            public bool IsInvokeRequired => throw new NotSupportedException();
 
-            public void OpenUriAction(Uri uri)
-            {
-                Console.WriteLine("browser: " + uri);
-            }
+            public Ticker CreateTicker() => throw new NotSupportedException();
 
-            public void QuitApplication()
-            {
-            }
+            public string GetHash(string input) => throw new NotSupportedException();
 
-            public void StartTimer(TimeSpan interval, Func<bool> callback)
-            {
-                Task.Delay(interval).ContinueWith(_ => BeginInvokeOnMainThread(() =>
-                {
-                    if (callback())
-                        StartTimer(interval, callback);
-                }));
-            }
+            public string GetMD5Hash(string input) => throw new NotSupportedException();
 
-            public Ticker CreateTicker() => throw new NotSupportedException("no animations on the stand-in device");
+            public Color GetNamedColor(string name) => throw new NotSupportedException();
+
+            public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) => throw new NotSupportedException();
 
             public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => throw new NotSupportedException();
 
             public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException();
+
+            public void OpenUriAction(Uri uri) => throw new NotSupportedException();
+
+            public void QuitApplication() => throw new NotSupportedException();
+
+            public void StartTimer(TimeSpan interval, Func<bool> callback) => throw new NotSupportedException();
         }
     }
 }
