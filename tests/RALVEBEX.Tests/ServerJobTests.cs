@@ -9,6 +9,7 @@ using Device;
 using RALVEBEX.Common;
 using RALVEBEX.Views;
 using Server;
+using Xamarin.Forms;
 using Xunit;
 
 namespace RALVEBEX.Tests
@@ -153,6 +154,19 @@ namespace RALVEBEX.Tests
             Assert.Contains("toast: Success!", Shown());
             Assert.Equal(bytes, File.ReadAllBytes(Path.Combine(server.FilesFolder, "avatar.jpg")));
             Assert.Equal(StaticConfigs.httpDN + "/files/avatar.jpg", server.Account["picUrl"]);
+
+            string serverAddress = StaticConfigs.httpDN;
+            StaticConfigs.httpDN = "http://127.0.0.1:1";
+            try
+            {
+                phone.Do("tap Apply");
+                Assert.Contains("toast: Unknown code -1; Please contact your administrator.", Shown());
+                Assert.True(phone.Page.FindByName<Button>("ApplyButton").IsEnabled);
+            }
+            finally
+            {
+                StaticConfigs.httpDN = serverAddress;
+            }
             Directory.Delete(folder, true);
         }
     }

@@ -44,7 +44,7 @@ namespace RALVEBEX.Utils
                     return ser.ReadObject(stream) as UserDetailsResponse;
                 }
             }
-            catch (Exception e) when (e is HttpRequestException || e is SerializationException)
+            catch (Exception e) when (e is HttpRequestException || e is TaskCanceledException || e is SerializationException)
             {
                 return null;
             }

@@ -100,8 +100,8 @@ namespace RALVEBEX.Views.SubViews
                 DependenciesManager.ShowToast("The month should be between 1 and 12!");
                 return false;
             }
-            // Within the 1–31 and 1–12 ranges, February 30 and 31 are the only combinations
-            // rejected.
+            // February 30 and 31 get their own messages; any other day past the end of its month,
+            // such as April 31 or February 29 outside a leap year, is rejected after them.
             if (month == 2 && day == 30)
             {
                 DependenciesManager.ShowToast("Do you really think February 30 exists? lmao");
@@ -110,6 +110,11 @@ namespace RALVEBEX.Views.SubViews
             if (month == 2 && day == 31)
             {
                 DependenciesManager.ShowToast("Do you really think February 31 exists? lmao");
+                return false;
+            }
+            if (day > DateTime.DaysInMonth(year, month))
+            {
+                DependenciesManager.ShowToast("The day should be between 1 and " + DateTime.DaysInMonth(year, month) + "!");
                 return false;
             }
             string yearString = "";

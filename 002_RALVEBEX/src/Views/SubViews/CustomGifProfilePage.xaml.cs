@@ -12,6 +12,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Json;
 using System.Text;
 using Xamarin.Essentials;
@@ -76,26 +77,31 @@ namespace RALVEBEX.Views.SubViews {
                 // The upload always goes under the fixed name avatar.jpg with type image/jpg.
                 paramsz.Add("file", new ResUploader.FileParameter(fileReadBytes, "avatar.jpg", "image/jpg"));
                 string userAgent = "RALVEBEX-HTTP/1.0";
-                HttpWebResponse responsez = ResUploader.MultipartFormPost(url, userAgent,
-                                                                            paramsz, StaticConfigs.UserID,
-                                                                            StaticConfigs.AccessToken);
+                SimpleResponseStringData data = null;
 
-                string sx;
-                using (StreamReader sr = new StreamReader(responsez.GetResponseStream())) {
-                    sx = sr.ReadToEnd();
+                // A failed request, an error status or a reply that isn't JSON leaves data null,
+                // which is reported as code -1 below.
+                try {
+                    HttpWebResponse responsez = ResUploader.MultipartFormPost(url, userAgent,
+                                                                                paramsz, StaticConfigs.UserID,
+                                                                                StaticConfigs.AccessToken);
+
+                    string sx;
+                    using (StreamReader sr = new StreamReader(responsez.GetResponseStream())) {
+                        sx = sr.ReadToEnd();
+                    }
+
+                    // The body is turned back into UTF-8 bytes because DataContractJsonSerializer
+                    // reads from a stream; the "as" cast yields null when the result isn't a
+                    // SimpleResponseStringData.
+                    using (MemoryStream ms = new MemoryStream(Encoding.UTF8.GetBytes(sx))) {
+                        DataContractJsonSerializer ser = new DataContractJsonSerializer(typeof(SimpleResponseStringData));
+                        data = ser.ReadObject(ms) as SimpleResponseStringData;
+                    }
+
+                    responsez.Close();
+                } catch (Exception ex) when (ex is WebException || ex is IOException || ex is SerializationException) {
                 }
-
-                SimpleResponseStringData data;
-
-                // The body is turned back into UTF-8 bytes because DataContractJsonSerializer
-                // reads from a stream; the "as" cast yields null when the result isn't a
-                // SimpleResponseStringData.
-                using (MemoryStream ms = new MemoryStream(Encoding.UTF8.GetBytes(sx))) {
-                    DataContractJsonSerializer ser = new DataContractJsonSerializer(typeof(SimpleResponseStringData));
-                    data = ser.ReadObject(ms) as SimpleResponseStringData;
-                }
-
-                responsez.Close();
 
                 if (data != null) {
                     // Code 1 marks a successful upload, and data.data holds the link that is

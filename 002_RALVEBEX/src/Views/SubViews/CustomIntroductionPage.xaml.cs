@@ -31,10 +31,10 @@ namespace RALVEBEX.Views.SubViews
             // Line breaks are sent as a two-character backslash-n pair rather than a newline, so
             // "Hi\nThere" is sent as Hi\nThere written out literally.
             string[] details = IntroductionEditor.Text.Split('\n');
-            string returnedDetails = "";
+            string returnedDetails = null;
             foreach (string item in details)
             {
-                if (returnedDetails == "")
+                if (returnedDetails == null)
                     returnedDetails = item;
                 else
                     returnedDetails += "\\n" + item;
