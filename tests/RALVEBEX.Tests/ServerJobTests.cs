@@ -48,6 +48,23 @@ namespace RALVEBEX.Tests
             return phone;
         }
 
+        /// <summary>
+        /// Runs the steps with the app pointed at a port where no server listens.
+        /// </summary>
+        static void WithNoServer(Action steps)
+        {
+            string server = StaticConfigs.httpDN;
+            StaticConfigs.httpDN = "http://127.0.0.1:1";
+            try
+            {
+                steps();
+            }
+            finally
+            {
+                StaticConfigs.httpDN = server;
+            }
+        }
+
         [Fact]
         public void SavedLoginConfirmedByTheServerShowsHomeElseLogin()
         {
@@ -57,17 +74,11 @@ namespace RALVEBEX.Tests
             Assert.IsType<LoginPage>(StartLoggedIn("1234", "wrong-token").Page);
             Assert.Contains("toast: Invalid login credentials, please re-login.", Shown());
 
-            string server = StaticConfigs.httpDN;
-            StaticConfigs.httpDN = "http://127.0.0.1:1";
-            try
+            WithNoServer(() =>
             {
                 Assert.IsType<LoginPage>(StartLoggedIn("1234", "secret-token").Page);
                 Assert.Contains("toast: Invalid login credentials, please re-login.", Shown());
-            }
-            finally
-            {
-                StaticConfigs.httpDN = server;
-            }
+            });
         }
 
         [Fact]
@@ -155,18 +166,12 @@ namespace RALVEBEX.Tests
             Assert.Equal(bytes, File.ReadAllBytes(Path.Combine(server.FilesFolder, "avatar.jpg")));
             Assert.Equal(StaticConfigs.httpDN + "/files/avatar.jpg", server.Account["picUrl"]);
 
-            string serverAddress = StaticConfigs.httpDN;
-            StaticConfigs.httpDN = "http://127.0.0.1:1";
-            try
+            WithNoServer(() =>
             {
                 phone.Do("tap Apply");
                 Assert.Contains("toast: Unknown code -1; Please contact your administrator.", Shown());
                 Assert.True(phone.Page.FindByName<Button>("ApplyButton").IsEnabled);
-            }
-            finally
-            {
-                StaticConfigs.httpDN = serverAddress;
-            }
+            });
             Directory.Delete(folder, true);
         }
     }
