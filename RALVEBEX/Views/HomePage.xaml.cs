@@ -34,8 +34,7 @@ namespace RALVEBEX.Views
         /// </summary>
         async void RequestLogout()
         {
-            bool popup = await Application.Current.MainPage.DisplayAlert("Blockman GO Tools", "Are you sure to log out?", "Yes", "Cancel");
-            if (popup)
+            if (await Application.Current.MainPage.DisplayAlert("Blockman GO Tools", "Are you sure to log out?", "Yes", "Cancel"))
             {
                 StaticConfigs.Logout();
             }

@@ -1,6 +1,6 @@
 /*
  * Lets the user pick a GIF and, on Apply, uploads it and makes the returned link their profile
- * picture. The pick handler checks the path's extension and stores the pick in openFileSel, which
+ * picture. The pick handler checks the path's extension and stores the pick in selectedFile, which
  * the apply handler needs before it does any work. Apply disables both buttons, reads the whole
  * file, rejects it above 1,000,000 bytes, posts it as a multipart form with the user's id and
  * token, and parses the JSON reply. On code 1 it sends the returned string as picUrl through
@@ -27,7 +27,7 @@ namespace RALVEBEX.Views.SubViews {
         /// Set only by an accepted GIF pick; a cancelled pick or a rejected file does not clear an
         /// earlier value.
         /// </summary>
-        FileResult openFileSel;
+        FileResult selectedFile;
 
         public CustomGifProfilePage() {
             InitializeComponent();
@@ -48,19 +48,19 @@ namespace RALVEBEX.Views.SubViews {
                     return;
                 }
 
-                openFileSel = result;
+                selectedFile = result;
                 SelFileLabel.Text = "Current file: " + result.FileName;
             }
         }
 
         async void OnApplyButtonClicked(object sender, EventArgs e) {
-            if (openFileSel != null) {
+            if (selectedFile != null) {
                 // Both buttons stay disabled until a result is known, so the selection can't
                 // change and no second upload starts meanwhile.
                 PickFileButton.IsEnabled = false;
                 ApplyButton.IsEnabled = false;
 
-                byte[] fileReadBytes = File.ReadAllBytes(openFileSel.FullPath);
+                byte[] fileReadBytes = File.ReadAllBytes(selectedFile.FullPath);
                 // The whole file is read before the size check: 1,000,000 bytes passes, 1,000,001
                 // is rejected and both buttons are enabled again.
                 if (fileReadBytes.Length > 1000000) {
@@ -73,33 +73,33 @@ namespace RALVEBEX.Views.SubViews {
                 DependenciesManager.ShowToast("Uploading...");
 
                 string url = $"{StaticConfigs.httpDN}/user/api/v1/file?fileName=avatar.jpg";
-                Dictionary<string, object> paramsz = new Dictionary<string, object>();
+                Dictionary<string, object> postParameters = new Dictionary<string, object>();
                 // The upload always goes under the fixed name avatar.jpg with type image/jpg.
-                paramsz.Add("file", new ResUploader.FileParameter(fileReadBytes, "avatar.jpg", "image/jpg"));
+                postParameters.Add("file", new ResUploader.FileParameter(fileReadBytes, "avatar.jpg", "image/jpg"));
                 string userAgent = "RALVEBEX-HTTP/1.0";
                 SimpleResponseStringData data = null;
 
                 // A failed request, an error status or a reply that isn't JSON leaves data null,
                 // which is reported as code -1 below.
                 try {
-                    HttpWebResponse responsez = ResUploader.MultipartFormPost(url, userAgent,
-                                                                                paramsz, StaticConfigs.UserID,
-                                                                                StaticConfigs.AccessToken);
+                    HttpWebResponse uploadResponse = ResUploader.MultipartFormPost(url, userAgent,
+                                                                                     postParameters, StaticConfigs.UserID,
+                                                                                     StaticConfigs.AccessToken);
 
-                    string sx;
-                    using (StreamReader sr = new StreamReader(responsez.GetResponseStream())) {
-                        sx = sr.ReadToEnd();
+                    string responseText;
+                    using (StreamReader sr = new StreamReader(uploadResponse.GetResponseStream())) {
+                        responseText = sr.ReadToEnd();
                     }
 
                     // The body is turned back into UTF-8 bytes because DataContractJsonSerializer
                     // reads from a stream; the "as" cast yields null when the result isn't a
                     // SimpleResponseStringData.
-                    using (MemoryStream ms = new MemoryStream(Encoding.UTF8.GetBytes(sx))) {
+                    using (MemoryStream ms = new MemoryStream(Encoding.UTF8.GetBytes(responseText))) {
                         DataContractJsonSerializer ser = new DataContractJsonSerializer(typeof(SimpleResponseStringData));
                         data = ser.ReadObject(ms) as SimpleResponseStringData;
                     }
 
-                    responsez.Close();
+                    uploadResponse.Close();
                 } catch (Exception ex) when (ex is WebException || ex is IOException || ex is SerializationException) {
                 }
 
@@ -109,19 +109,19 @@ namespace RALVEBEX.Views.SubViews {
                     if (data.code == 1) {
                         Console.WriteLine(data.data);
 
-                        UserDetailsResponse resultz = await RequestServiceManager.SendEditUserInfo(StaticConfigs.UserID, StaticConfigs.AccessToken,
+                        UserDetailsResponse editResponse = await RequestServiceManager.SendEditUserInfo(StaticConfigs.UserID, StaticConfigs.AccessToken,
                             ("picUrl", data.data));
 
-                        if (resultz != null) {
-                            if (resultz.code == 1) {
+                        if (editResponse != null) {
+                            if (editResponse.code == 1) {
                                 PickFileButton.IsEnabled = true;
                                 ApplyButton.IsEnabled = true;
                                 DependenciesManager.ShowToast("Success!");
                             } else {
                                 PickFileButton.IsEnabled = true;
                                 ApplyButton.IsEnabled = true;
-                                Console.WriteLine(resultz.message);
-                                DependenciesManager.ShowToast("Unknown code " + resultz.code + "; Please contact your administrator.");
+                                Console.WriteLine(editResponse.message);
+                                DependenciesManager.ShowToast("Unknown code " + editResponse.code + "; Please contact your administrator.");
                             }
                         } else {
                             // A null reply from SendEditUserInfo is reported as code -1, the same
